@@ -301,18 +301,21 @@ namespace AssetScanCE
 				System.IO.File.Move("\\Backup\\BLData\\AssetScan_Upload.txt", "\\Backup\\BLData\\AssetScan_Upload_Temp.txt");
 			}
 
-			TheUserFile = new UserFile("\\Backup\\BLData\\AssetScan_Upload_Temp.txt");
-			// If the working file cannot be opened the form closes at once; TheUserFile stays
-			// non-null, so the Closed handler still runs its cleanup on it.
-			if(!TheUserFile.Open())
-			{
-				Close();
-				return;
-			}
 			BLXMLIniFile Ini									= new BLXMLIniFile("\\Backup\\BLData", "AssetScanIni");
 			// Serial number prompting defaults to on when the ini file has no setting.
 			FPromptForSerialNb									= Ini.GetSetting("General", "PromptForSerialNb", true);
 			EnableDisableSerialNb();
+
+			TheUserFile = new UserFile("\\Backup\\BLData\\AssetScan_Upload_Temp.txt");
+			// If the working file cannot be opened the form closes at once; TheUserFile is cleared
+			// first, so the Closed handler does not delete the working file. The setting was read
+			// above, so the Closed handler saves it unchanged.
+			if(!TheUserFile.Open())
+			{
+				TheUserFile = null;
+				Close();
+				return;
+			}
 
 			// ClearAll disables every box and blanks the last-saved labels; AskLocation then
 			// enables and focuses only the location box.

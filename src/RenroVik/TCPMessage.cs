@@ -1,0 +1,68 @@
+using System;
+using System.IO;
+using System.Net.Sockets;
+using System.Text;
+
+namespace RenroVik
+{
+	/// <summary>
+	/// Sends each message to the host as a line of text over TCP. The host is read from the
+	/// program's ini file, section POSScanner, keys HostName and HostPort.
+	/// </summary>
+	public class TCPMessage
+	{
+		const string					DefaultHostName		= "localhost";
+		const int						DefaultHostPort		= 6100;
+
+		// The terminal keeps one connection to the host: connecting again closes the one that an
+		// earlier form left open, so the host is free to take the new one.
+		static TcpClient				TheClient;
+
+		string							FHostName;
+		int								FHostPort;
+
+		public TCPMessage()
+		{
+			BLXMLIniFile Ini					= new BLXMLIniFile("\\Backup\\BLData", "AssetScanIni");
+			FHostName							= Ini.GetSetting("POSScanner", "HostName", DefaultHostName);
+			FHostPort							= Ini.GetSetting("POSScanner", "HostPort", DefaultHostPort);
+		}
+
+		//=========================================================================
+		// A connection that fails leaves no client, so that every send returns false.
+		//-------------------------------------------------------------------------
+		public void ConnectToHost()
+		{
+			if(TheClient != null)
+				TheClient.Close();
+			try
+			{
+				TheClient						= new TcpClient(FHostName, FHostPort);
+			}
+			catch(SocketException)
+			{
+				TheClient						= null;
+			}
+		}
+
+		public bool SendMessage(string Message)
+		{
+			if(TheClient == null)
+				return false;
+			try
+			{
+				byte[] Data						= Encoding.ASCII.GetBytes(Message + "\r\n");
+				TheClient.GetStream().Write(Data, 0, Data.Length);
+				return true;
+			}
+			catch(IOException)
+			{
+				return false;
+			}
+			catch(InvalidOperationException)
+			{
+				return false;
+			}
+		}
+	}
+}

@@ -1,0 +1,162 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+using AssetScanCE;
+
+// The tests share \Backup\BLData and the console's input, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs FormMain as Program.Main does, on a UI thread of its own, with the scanner's reads fed
+/// as lines of standard input; keys reach the focused box as the message loop hands them on.
+/// </summary>
+sealed class App : IDisposable
+{
+	public const string					Folder				= "/Backup/BLData";
+	public const string					UploadFile			= Folder + "/AssetScan_Upload.txt";
+
+	readonly BlockingCollection<string>	Lines				= new BlockingCollection<string>();
+	readonly Thread						UIThread;
+	FormMain							Main;
+
+	public App(bool KeepFiles = false)
+	{
+		if(!KeepFiles && Directory.Exists(Folder))
+			Directory.Delete(Folder, true);
+		Console.SetIn(new LineReader(Lines));
+		ManualResetEvent Shown				= new ManualResetEvent(false);
+		UIThread							= new Thread(delegate()
+		{
+			Main							= new FormMain();
+			Main.Shown						+= delegate { Shown.Set(); };
+			Application.Run(Main);
+		});
+		UIThread.Start();
+		Assert.True(Shown.WaitOne(10000), "FormMain was not shown");
+	}
+
+	public void Scan(string Barcode)
+	{
+		Lines.Add(Barcode);
+	}
+
+	public T On<T>(Func<T> Action)
+	{
+		return (T)Main.Invoke(Action);
+	}
+
+	public void Until(Func<bool> Condition)
+	{
+		for(int Tries = 0; Tries < 200 && !On(Condition); Tries++)
+			Thread.Sleep(25);
+		Assert.True(On(Condition), "timed out");
+	}
+
+	public Form Form(string Name)
+	{
+		Until(() => Application.OpenForms[Name] != null);
+		return On(() => Application.OpenForms[Name]);
+	}
+
+	public bool IsOpen(string Name)
+	{
+		return On(() => Application.OpenForms[Name] != null);
+	}
+
+	public static Control Find(Form Form, string Name)
+	{
+		return Form.Controls.Find(Name, true)[0];
+	}
+
+	public string Text(Form Form, string Name)
+	{
+		return On(() => Find(Form, Name).Text);
+	}
+
+	// Posted, since a button that opens a dialog returns only when the dialog closes.
+	public void Click(Form Form, string Button)
+	{
+		Main.BeginInvoke(new Action(delegate { ((Button)Find(Form, Button)).PerformClick(); }));
+	}
+
+	public void ClickMain(string Button)
+	{
+		Click(Main, Button);
+	}
+
+	//-------------------------------------------------------------------------
+	// Types the text, if any, into the focused box of the form, then presses the key.
+	public void Enter(Form Form, string Text, Keys Key)
+	{
+		On(delegate
+		{
+			Control Box						= Focused(Form);
+			if(Text != null)
+				Box.Text					= Text;
+			MethodInfo WndProc				= typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+			foreach(int Msg in new int[] { 0x100, 0x101 })		// WM_KEYDOWN, WM_KEYUP
+				WndProc.Invoke(Box, new object[] { Message.Create(Box.Handle, Msg, (IntPtr)(int)Key, IntPtr.Zero) });
+			return true;
+		});
+	}
+
+	public string FocusedName(Form Form)
+	{
+		return On(() => Focused(Form) == null ? null : Focused(Form).Name);
+	}
+
+	static Control Focused(Control Parent)
+	{
+		foreach(Control Child in Parent.Controls)
+		{
+			if(Child.Focused)
+				return Child;
+			Control Inner					= Focused(Child);
+			if(Inner != null)
+				return Inner;
+		}
+		return null;
+	}
+
+	public bool Ended()
+	{
+		return UIThread.Join(5000);
+	}
+
+	// Closes the open forms from the top down, so that each one's Closed handler runs.
+	public void Dispose()
+	{
+		for(int Tries = 0; UIThread.IsAlive && Tries < 50; Tries++)
+		{
+			try
+			{
+				Main.BeginInvoke(new Action(delegate { Application.OpenForms[Application.OpenForms.Count - 1].Close(); }));
+			}
+			catch(InvalidOperationException)
+			{
+			}
+			UIThread.Join(100);
+		}
+		Lines.CompleteAdding();
+	}
+
+	class LineReader : TextReader
+	{
+		readonly BlockingCollection<string>	Lines;
+
+		public LineReader(BlockingCollection<string> Lines)
+		{
+			this.Lines						= Lines;
+		}
+
+		public override string ReadLine()
+		{
+			string Line;
+			return Lines.TryTake(out Line, Timeout.Infinite) ? Line : null;
+		}
+	}
+}

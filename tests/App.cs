@@ -21,7 +21,9 @@ sealed class App : IDisposable
 
 	readonly BlockingCollection<string>	Lines				= new BlockingCollection<string>();
 	readonly Thread						UIThread;
+	Control								Pump;
 	FormMain							Main;
+	Exception							Fault;
 
 	public App(bool KeepFiles = false)
 	{
@@ -29,8 +31,12 @@ sealed class App : IDisposable
 			Directory.Delete(Folder, true);
 		Console.SetIn(new LineReader(Lines));
 		ManualResetEvent Shown				= new ManualResetEvent(false);
+		// An exception on the UI thread fails the test, where Mono would show a dialog.
+		Application.ThreadException			+= OnThreadException;
 		UIThread							= new Thread(delegate()
 		{
+			Pump							= new Control();
+			Pump.CreateControl();
 			Main							= new FormMain();
 			Main.Shown						+= delegate { Shown.Set(); };
 			Application.Run(Main);
@@ -46,13 +52,14 @@ sealed class App : IDisposable
 
 	public T On<T>(Func<T> Action)
 	{
-		return (T)Main.Invoke(Action);
+		return (T)Pump.Invoke(Action);
 	}
 
 	public void Until(Func<bool> Condition)
 	{
-		for(int Tries = 0; Tries < 200 && !On(Condition); Tries++)
+		for(int Tries = 0; Tries < 200 && Fault == null && !On(Condition); Tries++)
 			Thread.Sleep(25);
+		Assert.Null(Fault);
 		Assert.True(On(Condition), "timed out");
 	}
 
@@ -62,9 +69,10 @@ sealed class App : IDisposable
 		return On(() => Application.OpenForms[Name]);
 	}
 
-	public bool IsOpen(string Name)
+	// FormMain disposes a form once its dialog has returned.
+	public void Closed(Form Form)
 	{
-		return On(() => Application.OpenForms[Name] != null);
+		Until(() => Form.IsDisposed);
 	}
 
 	public static Control Find(Form Form, string Name)
@@ -80,7 +88,7 @@ sealed class App : IDisposable
 	// Posted, since a button that opens a dialog returns only when the dialog closes.
 	public void Click(Form Form, string Button)
 	{
-		Main.BeginInvoke(new Action(delegate { ((Button)Find(Form, Button)).PerformClick(); }));
+		Pump.BeginInvoke(new Action(delegate { ((Button)Find(Form, Button)).PerformClick(); }));
 	}
 
 	public void ClickMain(string Button)
@@ -127,21 +135,30 @@ sealed class App : IDisposable
 		return UIThread.Join(5000);
 	}
 
-	// Closes the open forms from the top down, so that each one's Closed handler runs.
+	// Closes the open forms from the top down, so that each one's Closed handler runs, then ends
+	// the UI thread if closing FormMain has not. After a fault the forms are disposed instead.
 	public void Dispose()
 	{
-		for(int Tries = 0; UIThread.IsAlive && Tries < 50; Tries++)
+		for(int Tries = 0; UIThread.IsAlive && Tries < 20; Tries++)
 		{
-			try
+			Pump.BeginInvoke(new Action(delegate
 			{
-				Main.BeginInvoke(new Action(delegate { Application.OpenForms[Application.OpenForms.Count - 1].Close(); }));
-			}
-			catch(InvalidOperationException)
-			{
-			}
-			UIThread.Join(100);
+				if(Application.OpenForms.Count > 0 && Fault == null)
+					Application.OpenForms[Application.OpenForms.Count - 1].Close();
+				else if(Application.OpenForms.Count > 0)
+					Application.OpenForms[Application.OpenForms.Count - 1].Dispose();
+				else
+					Application.ExitThread();
+			}));
+			UIThread.Join(250);
 		}
 		Lines.CompleteAdding();
+		Application.ThreadException			-= OnThreadException;
+	}
+
+	void OnThreadException(object Sender, ThreadExceptionEventArgs e)
+	{
+		Fault								= e.Exception;
 	}
 
 	class LineReader : TextReader

@@ -13,12 +13,12 @@ public class FormMainTests
 			App.Scan("LOC1");
 			App.Until(() => App.Find(Stocktake, "textBoxLocation").Text == "LOC1");
 			App.Click(Stocktake, "buttonClose");
-			App.Until(() => !App.IsOpen("FormStocktake"));
+			App.Closed(Stocktake);
 
 			App.ClickMain("buttonPOSScanner");
 			Form POSScanner					= App.Form("FormPOSScanner");
 			App.Enter(POSScanner, null, Keys.Escape);
-			App.Until(() => !App.IsOpen("FormPOSScanner"));
+			App.Closed(POSScanner);
 
 			App.Click(App.Form("FormMain"), "buttonClose");
 			Assert.True(App.Ended());

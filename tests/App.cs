@@ -97,10 +97,11 @@ sealed class App : IDisposable
 	}
 
 	//-------------------------------------------------------------------------
-	// Types the text, if any, into the focused box of the form, then presses the key.
+	// Types the text, if any, into the focused box of the form, then presses the key. Posted, as a
+	// key may open a dialog; what is asked of the UI thread next waits for it.
 	public void Enter(Form Form, string Text, Keys Key)
 	{
-		On(delegate
+		Pump.BeginInvoke(new Action(delegate
 		{
 			Control Box						= Focused(Form);
 			if(Text != null)
@@ -108,8 +109,7 @@ sealed class App : IDisposable
 			MethodInfo WndProc				= typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
 			foreach(int Msg in new int[] { 0x100, 0x101 })		// WM_KEYDOWN, WM_KEYUP
 				WndProc.Invoke(Box, new object[] { Message.Create(Box.Handle, Msg, (IntPtr)(int)Key, IntPtr.Zero) });
-			return true;
-		});
+		}));
 	}
 
 	public string FocusedName(Form Form)

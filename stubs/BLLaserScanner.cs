@@ -34,7 +34,7 @@ namespace RenroVik
 		//-------------------------------------------------------------------------
 		public BLLaserScanner()
 		{
-			IntPtr Handle						= FUIThread.Handle;
+			FUIThread.CreateControl();
 			TextReader Input					= Console.In;
 			Thread Reader						= new Thread(delegate() { ReadLines(Input); });
 			Reader.IsBackground					= true;

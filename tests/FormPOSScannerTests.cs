@@ -14,7 +14,7 @@ public class FormPOSScannerTests
 	}
 
 	[Fact]
-	public void EachBarcodeIsSentToTheHostAndTheLastShown()
+	public void EachBarcodeIsSentToTheHostAndTheLastShownUntilClosed()
 	{
 		TcpListener Host					= new TcpListener(IPAddress.Loopback, 0);
 		Host.Start();
@@ -33,6 +33,10 @@ public class FormPOSScannerTests
 				Assert.Equal("SCAN2", Received.ReadLine());
 				App.Until(() => App.Find(POSScanner, "labelBarcode").Text == "SCAN2");
 				Assert.Equal("", App.Text(POSScanner, "textBoxBarcode"));
+				Connection.ReceiveTimeout	= 5000;
+				App.Enter(POSScanner, null, Keys.Escape);
+				App.Closed(POSScanner);
+				Assert.Null(Received.ReadLine());
 			}
 		}
 		Host.Stop();

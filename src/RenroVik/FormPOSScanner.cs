@@ -41,8 +41,8 @@ namespace RenroVik
 			BarcodeScanner.Enable();
 			kbdStatusLabel1.AlphaModeOff();
 			kbdStatusLabel1.Start();	
-			// The connection is opened once per form load; every send afterwards goes through this
-			// same TCPMessage instance.
+			// The connection is opened once per form load and closed with the form; every send
+			// afterwards goes through this same TCPMessage instance.
 			TCPMessageLib.ConnectToHost();
 			DoFormState(FormStates.ClearAll);
 		}
@@ -51,6 +51,7 @@ namespace RenroVik
 			BarcodeScanner.Disable();
 			BarcodeScanner.GoodRead -= new GoodReadEventHandler(BarcodeScanner_GoodRead);
 			kbdStatusLabel1.Stop();
+			TCPMessageLib.DisconnectFromHost();
 		}
 
 		private void ClearItemDetails()

@@ -14,9 +14,7 @@ namespace RenroVik
 		const string					DefaultHostName		= "localhost";
 		const int						DefaultHostPort		= 6100;
 
-		// The terminal keeps one connection to the host: connecting again closes the one that an
-		// earlier form left open, so the host is free to take the new one.
-		static TcpClient				TheClient;
+		TcpClient						TheClient;
 
 		string							FHostName;
 		int								FHostPort;
@@ -33,8 +31,6 @@ namespace RenroVik
 		//-------------------------------------------------------------------------
 		public void ConnectToHost()
 		{
-			if(TheClient != null)
-				TheClient.Close();
 			try
 			{
 				TheClient						= new TcpClient(FHostName, FHostPort);
@@ -43,6 +39,13 @@ namespace RenroVik
 			{
 				TheClient						= null;
 			}
+		}
+
+		public void DisconnectFromHost()
+		{
+			if(TheClient != null)
+				TheClient.Close();
+			TheClient							= null;
 		}
 
 		public bool SendMessage(string Message)

@@ -35,7 +35,7 @@ namespace RenroVik
 			TCPMessageLib = new TCPMessage();
 		}
 
-		private void FormStocktake_Load(object sender, EventArgs e)
+		private void FormPOSScanner_Load(object sender, EventArgs e)
 		{
 			BarcodeScanner.GoodRead += new GoodReadEventHandler(BarcodeScanner_GoodRead);
 			BarcodeScanner.Enable();
@@ -46,7 +46,7 @@ namespace RenroVik
 			TCPMessageLib.ConnectToHost();
 			DoFormState(FormStates.ClearAll);
 		}
-		private void FormStocktake_Closed(object sender, EventArgs e)
+		private void FormPOSScanner_Closed(object sender, EventArgs e)
 		{
 			BarcodeScanner.Disable();
 			BarcodeScanner.GoodRead -= new GoodReadEventHandler(BarcodeScanner_GoodRead);
@@ -270,8 +270,8 @@ namespace RenroVik
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
 			this.Name = "FormPOSScanner";
-			this.Load += new System.EventHandler(this.FormStocktake_Load);
-			this.Closed += new System.EventHandler(this.FormStocktake_Closed);
+			this.Load += new System.EventHandler(this.FormPOSScanner_Load);
+			this.Closed += new System.EventHandler(this.FormPOSScanner_Closed);
 			this.panel1.ResumeLayout(false);
 			this.ResumeLayout(false);
 
